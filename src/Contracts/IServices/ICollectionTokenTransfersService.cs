@@ -1,0 +1,15 @@
+using WelbeRex.Core.Infrastructure.Domain.Tokens;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace WelbeRex.Core.Infrastructure.BusinessLogic.Contracts.IServices
+{
+    /// <summary>
+    /// When overrideIsShow is set, transfers can be returned for collections that are otherwise
+    /// hidden.
+    /// </summary>
+    public interface ICollectionTokenTransfersService
+    {
+        Task<IEnumerable<TokenTransferModel>> GetTransfersAsync(string collectionId, string tokenId, bool overrideIsShow = false, string? address = null);
+    }
+}
