@@ -51,7 +51,7 @@ namespace WelbeRex.Core.Infrastructure.BusinessLogic.ExtensionMethods {
 		public static string CleanValues(this string value) {
 			// Returns the first numeric run, for example "-1,234.5" from "USD -1,234.5", or an
 			// empty string when no digit is found.
-			return new Regex(@"[-0-9]+\.?[0-9,]*").Match(value).Value;
+			return new Regex(@"[-0-9]+[0-9,]*\.?[0-9]*").Match(value).Value;
 		}
 
 		public static string GetCurrency(this string value) {

@@ -5,8 +5,6 @@ using WelbeRex.Core.Infrastructure.BusinessLogic.Helpers;
 using WelbeRex.Core.Infrastructure.Domain.Collections;
 using WelbeRex.Core.Infrastructure.Domain.Tokens;
 using WelbeRex.Core.Infrastructure.Domain.V2.LogSales;
-using WelbeRex.Core.Infrastructure.Domain.V3.ProductFilter;
-using WelbeRex.Core.Infrastructure.Domain.V3.Tokens;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

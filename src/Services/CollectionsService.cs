@@ -67,7 +67,7 @@ namespace WelbeRex.Core.Infrastructure.BusinessLogic.Services {
 				// Offset 0 and limit 1 turn the paged query into a single lookup by product path;
 				// any further matches are ignored.
 				var collection = await _slamxCollectionConfigurationRepository.GetContractAddressDetailsAsync(0, 1,
-					blockchainId: null, contractAddress: null, productPath: collectionId, databaseTypeId: null, isShow: isShow);
+					platform: null, contractAddress: null, productPath: collectionId, databaseTypeId: null, isShow: isShow);
 				// Returns null when nothing matches, and also when the repository throws.
 				return collection.Any() ? _mapper.Map<CollectionWithAddressModel>(collection.First()) : null;
 			} catch (Exception e) {
@@ -128,7 +128,7 @@ namespace WelbeRex.Core.Infrastructure.BusinessLogic.Services {
 		/// </summary>
 		public async Task<CollectionModel> GetCollectionByIdAsync(string collectionId, bool? isShow = true) {
 
-			var collection = await _slamxCollectionConfigurationRepository.GetByProductPathAsync(collectionId, isShow);
+			var collection = await _slamxCollectionConfigurationRepository.GetByProductPathAsync(collectionId, isShow, isEnabled: null);
 			return collection != null ? _mapper.Map<CollectionModel>(collection) : null;
 		}
 

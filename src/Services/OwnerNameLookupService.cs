@@ -22,13 +22,13 @@ namespace WelbeRex.Core.Infrastructure.BusinessLogic.Services {
 
 		/// <summary>
 		/// Null or empty addresses are skipped. Addresses with no user name map to themselves,
-		/// because the single-address lookup falls back to the address. Duplicate addresses make
-		/// Add throw.
+		/// because the single-address lookup falls back to the address. A repeated address is
+		/// looked up and added once.
 		/// </summary>
 		public async Task<Dictionary<string, string>> GetUserNamesByAddressesAndPlatform(List<string> addresses, string platform) {
 			var namesAdressses = new Dictionary<string, string>();
 
-			foreach (var address in addresses.Where(d => !string.IsNullOrEmpty(d)))
+			foreach (var address in addresses.Where(d => !string.IsNullOrEmpty(d)).Distinct())
             {
 				var currentName = await GetUserNamesByAddressAndPlatform(address, platform);
 				

@@ -25,9 +25,7 @@ namespace WelbeRex.Core.Infrastructure.BusinessLogic.Services {
 				// If the results contain no entry with exactly this TokenId, FirstOrDefault yields
 				// null and .Attributes throws.
 				var attributes = tokensByTokenIdAndContractAddress.FirstOrDefault(c => c.TokenId == tokenId).Attributes;
-				// A failed TryGetValue leaves tokenName null, so the method returns null in that
-				// case.
-				tokenName = attributes.TryGetValue("Name", out tokenName) ? attributes["Name"] : tokenName;
+				tokenName = attributes.TryGetValue("Name", out var name) ? name : tokenName;
 			}
 			
 			return tokenName;

@@ -20,8 +20,8 @@ namespace WelbeRex.Core.Infrastructure.BusinessLogic.Contracts.IServices
         /// <summary>
         /// Returns the collection together with its collection type in one call.
         /// </summary>
-        Task<(CollectionWithAddressModel,CollectionType collectionType)> GetCollectionAndTypeWithAddressByCollectionIdAsync(string collectionId, bool? isShow = true);
-        Task<(CollectionModel,CollectionType collectionType)> GetCollectionAndTypeByCollectionIdAsync(string collectionId, bool? isShow = true);
+        Task<(CollectionWithAddressModel Collection, CollectionType Type)> GetCollectionAndTypeWithAddressByCollectionIdAsync(string collectionId, bool? isShow = true);
+        Task<(CollectionModel Collection, CollectionType Type)> GetCollectionAndTypeByCollectionIdAsync(string collectionId, bool? isShow = true);
         Task<List<CollectionModel>> GetIsShowCollectionListAsync(int? databaseTypeId = null, string platform = null);
         Task<CollectionModel> GetCollectionByIdAsync(string collectionId, bool? isShow = true);
         Task<List<CollectionContractAddressDetails>> GetV2ShownCollectionsAsync();

@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.Airdrop
+{
+    public class AllocationModel
+    {
+    }
+}

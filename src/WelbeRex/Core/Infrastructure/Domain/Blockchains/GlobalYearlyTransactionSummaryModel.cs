@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.Blockchains
+{
+    public class GlobalYearlyTransactionSummaryModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.Collections
+{
+    public class CollectionTopOwnerModel
+    {
+    }
+}

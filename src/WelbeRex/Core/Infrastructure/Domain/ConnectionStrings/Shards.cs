@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.ConnectionStrings
+{
+    public class Shards
+    {
+    }
+}

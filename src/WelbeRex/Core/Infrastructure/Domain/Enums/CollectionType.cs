@@ -1,0 +1,9 @@
+namespace WelbeRex.Core.Infrastructure.Domain.Enums
+{
+    public enum CollectionType
+    {
+        NotDefined,
+        Contract,
+        Product
+    }
+}

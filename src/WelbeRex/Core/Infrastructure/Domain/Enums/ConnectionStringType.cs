@@ -1,0 +1,7 @@
+namespace WelbeRex.Core.Infrastructure.Domain.Enums
+{
+    public enum ConnectionStringType
+    {
+        Default
+    }
+}

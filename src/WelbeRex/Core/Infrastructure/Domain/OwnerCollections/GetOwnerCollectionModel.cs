@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.OwnerCollections
+{
+    public class GetOwnerCollectionModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.V2.LogSales
+{
+    public class LogSaleOwnerSummaryModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.V3.OwnerCollections
+{
+    public class OwnerCollectionDataModel
+    {
+    }
+}

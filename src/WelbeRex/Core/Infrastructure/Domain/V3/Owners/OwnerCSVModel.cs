@@ -1,0 +1,6 @@
+namespace WelbeRex.Core.Infrastructure.Domain.V3.Owners
+{
+    public class OwnerCSVModel
+    {
+    }
+}
