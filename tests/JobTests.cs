@@ -111,7 +111,7 @@ namespace WelbeRex.Core.Tests
         {
             var sale = Assert.Single((await GetJson($"/collections/{_data.Contract}/tokens/1/sales")).AsArray());
 
-            Assert.Equal("Market", (string)sale["marketplaceDisplayName"]);
+            Assert.Equal("market", (string)sale["marketplaceName"]);
             Assert.Equal(5000m, (decimal)sale["quotes"]["USD"]["price"]);
             Assert.Equal(2m, (decimal)sale["quotes"]["ETH"]["price"]);
         }
