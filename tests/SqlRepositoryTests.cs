@@ -6,7 +6,7 @@ using Xunit;
 namespace WelbeRex.Core.Tests
 {
     /// <summary>
-    /// The PostgreSQL repositories against a real PostgreSQL, on the rules that the jobs rest on.
+    /// The PostgreSQL repositories against a real PostgreSQL, on the rules that the endpoints rest on.
     /// </summary>
     public class SqlRepositoryTests : IClassFixture<BackEnd>
     {

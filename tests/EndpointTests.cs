@@ -9,10 +9,10 @@ using Xunit;
 namespace WelbeRex.Core.Tests
 {
     /// <summary>
-    /// One GET a job on the running back end, on collections of one platform of its own: a Contract
+    /// One GET per endpoint on the running back end, on collections of one platform of its own: a Contract
     /// collection (MongoDB), a Product one (SQL), a hidden one and a Contract one with no payment token.
     /// </summary>
-    public class JobTests : IClassFixture<JobTests.Data>
+    public class EndpointTests : IClassFixture<EndpointTests.Data>
     {
         public class Data : BackEnd, IAsyncLifetime
         {
@@ -54,7 +54,7 @@ namespace WelbeRex.Core.Tests
         private readonly Data _data;
         private readonly HttpClient _client;
 
-        public JobTests(Data data)
+        public EndpointTests(Data data)
         {
             _data = data;
             _client = data.CreateClient();
